@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour
 		// Each owned item takes the next spawn point in order, so SpawnPoints needs at least as
 		// many entries as items that can be owned at once.
 		for (int i = 0; i < ObjectsToSpawn.Length; i++) {
-			if (PlayerPrefs.GetInt ("TakenItems_id=" + i.ToString(), 0) == 1) {
+			if (PlayerPrefs.GetInt ("BuyedItems_id=" + i.ToString(), 0) == 1) {
 
 				ObjectsToSpawn [i].SetActive (true);
 				ObjectsToSpawn [i].GetComponent<Rigidbody> ().position = SpawnPoints [j].position;

@@ -115,7 +115,7 @@ public class tgGame : MonoBehaviour {
 
 		// Opens level i+1 by raising -1 to 0 when level i has at least one star. For example,
 		// levelStars2 = 2 and levelStars3 = -1 gives levelStars3 = 0.
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < PlayerPrefs.GetInt ("levelMax"); i++) {
 			Debug.Log (PlayerPrefs.GetInt("levelStars" + (i+1).ToString()));
 
 			if (PlayerPrefs.GetInt ("levelStars" + (i + 1).ToString ()) < 0 && PlayerPrefs.GetInt ("levelStars" + i.ToString ()) > 0) {
@@ -391,6 +391,11 @@ public class tgGame : MonoBehaviour {
 			Debug.Log ("SNDVOL=" + AudioListener.volume);
 			sliderSound.value = AudioListener.volume;
 			MainMenuUpd ();
+			// LoadShop in the game asks for the shop to be shown when the menu starts.
+			if (PlayerPrefs.GetInt ("ShowShop") == 1) {
+				PlayerPrefs.SetInt ("ShowShop", 0);
+				btnShopOnOff (true);
+			}
 		}
 
 		// This is reset before prefs load, so each scene starts counting from zero.
