@@ -128,7 +128,7 @@ namespace UnityEngine {
 		public static void Frame (float step = 1f / 60f) {
 			inFrame = true;
 			frameCount++;
-			Time.realtime += step;
+			Time.realtimeSinceStartup += step;
 			float delta = step * Time.timeScale;
 			Input.Begin ();
 			for (fixedTimeLeft += delta; fixedTimeLeft >= Time.fixedDeltaTime; fixedTimeLeft -= Time.fixedDeltaTime) {
@@ -189,12 +189,12 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		internal static double realtime;
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		public static float realtimeSinceStartup { get { return (float)realtime; } }
+		// Unscaled; a double, so that no rounding of a float is lost between frames.
+		public static double realtimeSinceStartup { get; internal set; }
 	}
 
 	public static class Input {
