@@ -29,7 +29,11 @@ namespace UnityEngine {
 			levels.Add ((name, build));
 		}
 
-		internal static void LoadLevel (int index) {
+		internal static void LoadLevel (int index, string name = null) {
+			if (index < 0 || index >= levels.Count) {
+				Debug.Log ("no level " + (name ?? index.ToString ()));
+				return;
+			}
 			if (inFrame) {
 				pendingLevel = index;
 				return;
@@ -175,7 +179,7 @@ namespace UnityEngine {
 		}
 
 		public static void LoadLevel (string name) {
-			Engine.LoadLevel (Engine.LevelIndex (name));
+			Engine.LoadLevel (Engine.LevelIndex (name), name);
 		}
 
 		// Nothing opens an address here: it goes to the log.
