@@ -15,7 +15,6 @@ namespace UnityEngine {
 		public static Vector2 zero { get { return new Vector2 (0f, 0f); } }
 
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0f); }
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 		public override string ToString () { return $"({x:F2}, {y:F2})"; }
 	}
 
