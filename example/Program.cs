@@ -30,7 +30,7 @@ public static class Program {
 	public static void Run (string line) {
 		var a = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		// An object's name may hold a space, as "Main Camera" does.
-		if (a.Length > 2 && Resources.FindObjectsOfTypeAll<GameObject> ().Any (g => g.name == a [1] + " " + a [2])) {
+		if (a.Length > 2 && Named (a [1] + " " + a [2]) != null) {
 			a = new [] { a [0], a [1] + " " + a [2] }.Concat (a.Skip (3)).ToArray ();
 		}
 		try {
@@ -86,9 +86,13 @@ public static class Program {
 		return float.Parse (s, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>An object of the level by name, hidden ones too.</summary>
+	/// <summary>An object of the level by name, hidden ones too, or null.</summary>
+	public static GameObject Named (string name) {
+		return Resources.FindObjectsOfTypeAll<GameObject> ().FirstOrDefault (g => g.name == name);
+	}
+
 	static GameObject Find (string name) {
-		return Resources.FindObjectsOfTypeAll<GameObject> ().FirstOrDefault (g => g.name == name) ?? throw new ArgumentException ("no object " + name);
+		return Named (name) ?? throw new ArgumentException ("no object " + name);
 	}
 
 	/// <summary>Calls a public method of a script on the object, as a button's On Click does.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -48,7 +47,7 @@ static class Host {
 	}
 
 	public static GameObject Obj (string name) {
-		return Resources.FindObjectsOfTypeAll<GameObject> ().FirstOrDefault (g => g.name == name);
+		return Program.Named (name);
 	}
 
 	public static T Get<T> (string name) where T : class {
