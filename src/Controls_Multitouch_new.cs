@@ -209,7 +209,7 @@ public class Controls_Multitouch_new : MonoBehaviour {
 						// Disable rotating and shifting if your tap was pressed on GUI
 						if (touch.position.x > Screen.width * 0.1f) {
 							if (touch.position.x < Screen.width * 0.9f) {
-								if (touch.position.y > 0.1f) {
+								if (touch.position.y > Screen.height * 0.1f) {
 									cross.transform.position = hit.point;
 									VerticalPlane.transform.position = hit.point;
 								}

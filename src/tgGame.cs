@@ -294,8 +294,6 @@ public class tgGame : MonoBehaviour {
 
 		Debug.Log ("Stars" + stars);
 
-		PlayerPrefs.SetInt ("scores", PlayerPrefs.GetInt ("scores") + scoresOnCurrentLevel);
-
 		popupWin.SetActive (true);
 
 		// All six star objects are shown first. Then the first `stars` off-icons and the remaining
@@ -334,8 +332,6 @@ public class tgGame : MonoBehaviour {
 		Time.timeScale = 0f;
 
 		int stars=0;
-
-		PlayerPrefs.SetInt ("scores", PlayerPrefs.GetInt ("scores") + scoresOnCurrentLevel);
 
 		popupWin.SetActive (true);
 

@@ -127,8 +127,9 @@ public class MenuTests {
 	[InlineData (5, 3)]
 	public void WinWithStarsClampsToOneToThree (int stars, int saved) {
 		Start ("Game", "pref levelCurrent 1");
-		Run ("click GameFlow WinWithStars " + stars);
+		Run ("set GameFlow tgGame.scoresOnCurrentLevel 100", "click GameFlow WinWithStars " + stars);
 		Assert.Equal (saved, Pref ("levelStars1"));
+		Assert.Equal (100, Pref ("scores"));
 		Assert.Equal (saved == 3, Shown ("StarOn3"));
 		Assert.Equal (saved == 1, Shown ("StarOff2"));
 	}
@@ -141,7 +142,7 @@ public class MenuTests {
 		Start ("Game", "pref levelCurrent 1");
 		Run ("set GameFlow tgGame.scoresOnCurrentLevel " + scores, "click GameFlow Win");
 		Assert.Equal (stars, Pref ("levelStars1"));
-		Assert.Equal (2 * scores, Pref ("scores"));
+		Assert.Equal (scores, Pref ("scores"));
 	}
 
 	[Fact]

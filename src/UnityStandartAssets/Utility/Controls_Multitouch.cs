@@ -67,23 +67,13 @@ namespace UnityStandartAssets.Utility
 						// Getting information about first point of touch
 						RaycastHit hit = new RaycastHit();
 						
-						Ray ray = mainCamera.ScreenPointToRay(Input.mousePosition);
+						Ray ray = mainCamera.ScreenPointToRay(touch.position);
 						
 						if (Physics.Raycast (ray.origin, ray.direction, out hit, 100, -5))
 						{	
 							// Determining first point position
 							PointPosition = hit.point;
 						}
-					}
-					else if (m_SpringJoint[touch.fingerId] == null)
-					{
-						
-						// The first non-tap release for this finger creates its dragger once;
-						// later releases reuse it.
-						var go = new GameObject("Rigidbody dragger");
-						Rigidbody body = go.AddComponent<Rigidbody>();
-						m_SpringJoint[touch.fingerId] = go.AddComponent<SpringJoint>();
-						body.isKinematic = true;
 					}
 					Tap[touch.fingerId] = false;
 				}
@@ -93,13 +83,29 @@ namespace UnityStandartAssets.Utility
 					Tap[touch.fingerId] = false;
 					// Getting information about first point of touch
 					RaycastHit hit = new RaycastHit();					
-					Ray ray = mainCamera.ScreenPointToRay(Input.mousePosition);
+					Ray ray = mainCamera.ScreenPointToRay(touch.position);
 					
 					if (Physics.Raycast (ray.origin, ray.direction, out hit, 100, -5))
 					{	
 						// Determining first point position
 						PointPosition = hit.point;
 					}
+					// Only a body can be dragged.
+					if (hit.rigidbody == null)
+					{
+						continue;
+					}
+					if (m_SpringJoint[touch.fingerId] == null)
+					{
+						
+						// The first drag of this finger creates its dragger once; later drags
+						// reuse it.
+						var go = new GameObject("Rigidbody dragger");
+						Rigidbody body = go.AddComponent<Rigidbody>();
+						m_SpringJoint[touch.fingerId] = go.AddComponent<SpringJoint>();
+						body.isKinematic = true;
+					}
+					bool dragging = m_SpringJoint[touch.fingerId].connectedBody != null;
 					m_SpringJoint[touch.fingerId].transform.position = hit.point;
 					m_SpringJoint[touch.fingerId].anchor = Vector3.zero;
 					
@@ -108,9 +114,12 @@ namespace UnityStandartAssets.Utility
 					m_SpringJoint[touch.fingerId].maxDistance = k_Distance;
 					m_SpringJoint[touch.fingerId].connectedBody = hit.rigidbody;
 					touchObj = hit.rigidbody.gameObject;
-					// The coroutine is started by name on each Moved frame, with the hit distance
-					// as depth.
-					StartCoroutine ("DragObject", hit.distance);
+					// The coroutine is started by name when a drag begins, with the hit distance
+					// as depth; a drag under way keeps its own, which restores the saved drag.
+					if (!dragging)
+					{
+						StartCoroutine ("DragObject", hit.distance);
+					}
 
 				}
 			}
@@ -125,6 +134,11 @@ namespace UnityStandartAssets.Utility
 		{
 			foreach (Touch touch in Input.touches)
 			{
+				// A touch without a dragger or a body on it has nothing to drag.
+				if (m_SpringJoint[touch.fingerId] == null || m_SpringJoint[touch.fingerId].connectedBody == null)
+				{
+					continue;
+				}
 				var oldDrag = m_SpringJoint[touch.fingerId].connectedBody.drag;
 				var oldAngularDrag = m_SpringJoint[touch.fingerId].connectedBody.angularDrag;
 				m_SpringJoint[touch.fingerId].connectedBody.drag = k_Drag;
