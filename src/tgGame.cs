@@ -129,7 +129,7 @@ public class tgGame : MonoBehaviour {
 	public void LoadL(){
 
 		if (isMainMenu == false) {
-			int level = (int)PlayerPrefs.GetInt ("levelCurrent");
+			int level = PlayerPrefs.GetInt ("levelCurrent");
 			Debug.Log ("<color=yellow><b>Level " + level + " is Loaded</b></color>");
 			switch (level) {
 			case 1:
