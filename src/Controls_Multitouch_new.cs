@@ -140,13 +140,11 @@ public class Controls_Multitouch_new : MonoBehaviour {
 			LinesToCross[touch.fingerId].material.mainTextureScale = new Vector2(magnitude * DotsShaderScale, 1.0f);
 			RotatingConstant rotScript = go.GetComponent<RotatingConstant>();
 			Quaternion toFlyRotation;
-			Vector3 normaleRotation = Vector3.zero;
 			// additional rotating - from editor
 			if(rotScript != null) {
 				// Turning only happens for objects with RotatingConstant; others just follow the
 				// spring.
 				toFlyRotation = Quaternion.Euler(rotScript.RotatingAmount);
-				normaleRotation = rotScript.RotatingAmount;
 				// main rotation
 				Quaternion rot;
 				// Face the cross with back as up, plus the editor offset; the body eases toward
